@@ -33,7 +33,7 @@ public class MainMenuScript : MonoBehaviour
                     CharacterManagerScript.Instance.portOne = 0;
                 }
             }
-            else if (CharacterManagerScript.Instance.portOne < 0)
+            else if (movexOne < 0)
             {
                 CharacterManagerScript.Instance.portOne -= 1;
                 if(CharacterManagerScript.Instance.portOne < 0)
@@ -52,7 +52,7 @@ public class MainMenuScript : MonoBehaviour
                     CharacterManagerScript.Instance.portTwo = 0;
                 }
             }
-            else if (CharacterManagerScript.Instance.portTwo < 0)
+            else if (movexTwo > 0)
             {
                 CharacterManagerScript.Instance.portTwo -= 1;
                 if (CharacterManagerScript.Instance.portTwo < 0)
