@@ -45,7 +45,7 @@ public class IxvatecShotScript : MonoBehaviour
     public void setTraits(GameObject owner, float ownerPort, float angle)
     {
         projOwner = owner;
-        projPort = ownerPort;
+        projPort = Mathf.Sign(ownerPort);
         // A negative port mirrors the sprite horizontally.
         tempScale = new Vector3(ownerPort, 1.0f, 1.0f);
         
