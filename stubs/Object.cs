@@ -103,8 +103,6 @@ namespace UnityEngine
         {
         }
 
-        public bool activeSelf => active;
-
         public bool activeInHierarchy => active && (transform.parent is null || transform.parent.gameObject.activeInHierarchy);
 
         public T AddComponent<T>() where T : Component, new()

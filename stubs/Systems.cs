@@ -59,8 +59,6 @@ namespace UnityEngine
         int next;
         bool begun;
 
-        public string playingClip => playing;
-
         public void SetTrigger(string name)
         {
             if (playing != name && clips.ContainsKey(name))
