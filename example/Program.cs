@@ -215,10 +215,11 @@ public static class Game
             foreach (string word in words)
             {
                 string[] parts = word.Split('=');
+                float value = 1f;
                 if (word == words[0] && int.TryParse(word, out int count))
                     frames = count;
-                else if (Inputs.Contains(parts[0]) && (parts.Length == 1 || float.TryParse(parts[1], NumberStyles.Float, CultureInfo.InvariantCulture, out _)))
-                    held[parts[0]] = parts.Length == 1 ? 1f : float.Parse(parts[1], CultureInfo.InvariantCulture);
+                else if (Inputs.Contains(parts[0]) && (parts.Length == 1 || float.TryParse(parts[1], NumberStyles.Float, CultureInfo.InvariantCulture, out value)))
+                    held[parts[0]] = value;
                 else
                     output.AppendLine("unknown: " + word);
             }

@@ -144,11 +144,8 @@ namespace UnityEngine
         internal void Join()
         {
             foreach (GameObject item in Tree().Where(g => g.activeInHierarchy))
-            {
-                item.inScene = true;
                 foreach (MonoBehaviour script in item.components.OfType<MonoBehaviour>().ToList())
                     Host.Enable(script);
-            }
         }
 
         internal IEnumerable<GameObject> Tree()

@@ -129,9 +129,10 @@ namespace UnityEngine
         public int Cast(Vector2 direction, ContactFilter2D contactFilter, RaycastHit2D[] results, float distance)
         {
             var hits = new List<RaycastHit2D>();
+            var others = Host.Live<BoxCollider2D>();
             foreach (BoxCollider2D own in gameObject.components.OfType<BoxCollider2D>().Where(c => c.enabled && !c.isTrigger))
             {
-                foreach (BoxCollider2D other in Host.Live<BoxCollider2D>())
+                foreach (BoxCollider2D other in others)
                 {
                     if (other.gameObject == gameObject || other.isTrigger && !contactFilter.useTriggers
                         || contactFilter.useLayerMask && (contactFilter.layerMask.value & 1 << other.gameObject.layer) == 0)
