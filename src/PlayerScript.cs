@@ -804,7 +804,7 @@ public class PlayerScript : PhysicsObject
 			other.gameObject.GetComponent<PlayerScript>().damageBlock(projDamage/10.0f);
 			hitlag.Slowdown(0.12f);
 
-			audioData.clip = audioList[3];
+			audioData.clip = audioList[5];
 			audioData.Play();
 		}
 		else
