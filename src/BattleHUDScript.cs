@@ -23,18 +23,18 @@ public class BattleHUDScript : MonoBehaviour
     void Update()
     {
         // Break is shown on a 0 to 255 scale, so a value of 255 fills the bar.
-        breakBar.fillAmount = (float)player.getBreak() / 255f;
+        breakBar.fillAmount = player.getBreak() / 255f;
         // Hitstun is shown as the fraction left of its maximum; a maximum of zero gives an
         // unbounded fill, which Image clamps to 0..1.
-        hitstunBar.fillAmount = (float)player.getHitstun() / (float)player.getHitstunMax();
-        invulBar.fillAmount = (float)player.getInvincibilityTimer() / 8f * 10.0f;
-        blockBar.fillAmount = (float)player.getBlockTimer() / 3f;
+        hitstunBar.fillAmount = player.getHitstun() / player.getHitstunMax();
+        invulBar.fillAmount = player.getInvincibilityTimer() / 8f * 10.0f;
+        blockBar.fillAmount = player.getBlockTimer() / 3f;
 
         if (player.uniqueScript.characterID == 1)
         {
             // Only character ID 1 has an ice meter; the other bars are left untouched for other
             // characters.
-            iceBar.fillAmount = (float)player.uniqueScript.iceMeter / 100f;
+            iceBar.fillAmount = player.uniqueScript.iceMeter / 100f;
 
             // The second bar fills in quarter steps, e.g. a meter of 80 shows 0.75.
             if (player.uniqueScript.iceMeter >= 100f)
